@@ -68,7 +68,7 @@ namespace DosismessgeraetFormsApp
             }
         }
 
-        protected string foilTypeName(int type)
+        internal static string foilTypeName(int type)
         {
             switch (type)
             {

@@ -1,0 +1,8 @@
+namespace DosismessgeraetFormsApp.data
+{
+    public class DeviceData<T>
+    {
+        public DataEnvelope envelope;
+        public T data;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace DosismessgeraetFormsApp.data
+{
+    public class SingleDataPoints
+    {
+        public List<SingleData> singleDataList;
+    }
+}

@@ -1,0 +1,80 @@
+using DosismessgeraetFormsApp.data;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DosismessgeraetFormsApp.Tests
+{
+    public class SingleDataTests : IDisposable
+    {
+        private Form1 form = new Form1();
+        private SingleDataReader reader = new SingleDataReader();
+        private SingleDataView view = new SingleDataView();
+        private string csvPath = Path.GetTempFileName();
+
+        public SingleDataTests()
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            form.Close();
+            File.Delete(csvPath);
+        }
+
+        private string[] texts(string groupBox, int firstTextBox, int count)
+        {
+            var result = new string[count];
+            for (int i = 0; i < count; i++)
+            {
+                result[i] = form.Controls[groupBox].Controls["textBox" + (firstTextBox + i)].Text;
+            }
+            return result;
+        }
+
+        [Fact]
+        public void openFileShowsStatisticsAndGeneralWithoutSessionsOver1000()
+        {
+            File.WriteAllText(csvPath, "date, firmwareVersion, foilType, foilFactor, deviceFactor\n"
+                + "03/15/2026 , 2.14 , 1 , 98 , 102\n"
+                + "number, session, dose, temp, humid\n"
+                + "0001 , 0001 , 12.5 , 21.3 , 40.2\n"
+                + "0002 , 1001 , 99.9 , 22.0 , 42.0\n"
+                + "0003 , 0002 , 14.0 , 21.8 , 41.0\n");
+
+            var singleData = reader.loadSingleDataFromFile(csvPath);
+            view.updateView(singleData);
+
+            Assert.Equal(new[] { 1, 2 }, singleData.data.singleDataList.ConvertAll(point => point.session));
+            Assert.Equal(new[] { "2", "12.5", "14.0", "13.25", "1.06", "0.08" }, texts("groupBox2", 4, 6));
+            Assert.Equal(new[] { "03/15/2026", "2.14", "1 - clear", "98", "102" }, texts("groupBox4", 10, 5));
+        }
+
+        [Fact]
+        public void fileWithoutEnvelopeLinesReadsItsRows()
+        {
+            File.WriteAllText(csvPath, "number, session, dose, temp, humid\n"
+                + "0001 , 0007 , 12.5 , 21.3 , 40.2\n");
+
+            var point = Assert.Single(reader.loadSingleDataFromFile(csvPath).data.singleDataList);
+
+            Assert.Equal(new object[] { 1, 7, 12.5f, 21.3f, 40.2f }, new object[] { point.number, point.session, point.dose, point.temp, point.humid });
+        }
+
+        [Fact]
+        public void emptyDataListLeavesStatisticFieldsBlank()
+        {
+            var singleData = new DeviceData<SingleDataPoints> { data = new SingleDataPoints { singleDataList = new List<SingleData> { new SingleData { dose = 5f } } } };
+            view.updateView(singleData);
+            singleData.data.singleDataList.Clear();
+            view.updateView(singleData);
+
+            Assert.Equal(new[] { "", "", "", "", "", "" }, texts("groupBox2", 4, 6));
+        }
+    }
+}
