@@ -21,6 +21,7 @@ namespace DosismessgeraetFormsApp
         private void InitializeComponent()
         {
             this.readDeviceButton = createButton("readDeviceButton", "Read device", 12);
+            this.readDeviceButton.Click += new System.EventHandler(this.readDeviceButton_Click);
             this.openFileButton = createButton("openFileButton", "Open file...", 132);
             this.openFileButton.Click += new System.EventHandler(this.openFileButton_Click);
             this.saveCsvButton = createButton("saveCsvButton", "Save as CSV...", 252);

@@ -13,6 +13,18 @@ namespace DosismessgeraetFormsApp
             InitializeComponent();
         }
 
+        private void readDeviceButton_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                singleDataView.updateView(singleDataReader.loadSingleDataFromDevice());
+            }
+            catch (DeviceAccessException exception)
+            {
+                MessageBox.Show(exception.Message);
+            }
+        }
+
         private void openFileButton_Click(object sender, EventArgs e)
         {
             using (var openFileDialog = new OpenFileDialog())

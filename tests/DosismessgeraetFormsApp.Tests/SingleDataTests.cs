@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -75,6 +76,32 @@ namespace DosismessgeraetFormsApp.Tests
             view.updateView(singleData);
 
             Assert.Equal(new[] { "", "", "", "", "", "" }, texts("groupBox2", 4, 6));
+        }
+
+        [Fact]
+        public void readDeviceShowsStatisticsOfItsRecordsAndClearsGeneral()
+        {
+            var report = Enumerable.Repeat((byte)0xFF, 1160).ToArray();
+            Buffer.BlockCopy(new ushort[] { 1, 125, 213, 402, 2, 140, 218, 410 }, 0, report, 0, 16);
+            File.WriteAllBytes(csvPath, report);
+            Environment.SetEnvironmentVariable("DR030_REPORT_FILE", csvPath);
+            form.Controls["groupBox4"].Controls["textBox10"].Text = "03/15/2026";
+
+            var singleData = reader.loadSingleDataFromDevice();
+            view.updateView(singleData);
+
+            Assert.Equal(new[] { "0 1 12.5 21.3 40.2", "1 2 14 21.8 41" },
+                singleData.data.singleDataList.Select(point => string.Join(" ", point.number, point.session, point.dose, point.temp, point.humid)));
+            Assert.Equal(new[] { "2", "12.5", "14.0", "13.25", "1.06", "0.08" }, texts("groupBox2", 4, 6));
+            Assert.Equal(new[] { "", "", "", "", "" }, texts("groupBox4", 10, 5));
+        }
+
+        [Fact]
+        public void readDeviceWithoutDeviceThrowsDeviceAccessException()
+        {
+            Environment.SetEnvironmentVariable("DR030_REPORT_FILE", null);
+
+            Assert.Throws<DeviceAccessException>(() => reader.loadSingleDataFromDevice());
         }
     }
 }
