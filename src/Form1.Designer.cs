@@ -25,6 +25,7 @@ namespace DosismessgeraetFormsApp
             this.openFileButton = createButton("openFileButton", "Open file...", 132);
             this.openFileButton.Click += new System.EventHandler(this.openFileButton_Click);
             this.saveCsvButton = createButton("saveCsvButton", "Save as CSV...", 252);
+            this.saveCsvButton.Click += new System.EventHandler(this.saveCsvButton_Click);
             this.saveCsvButton.Enabled = false;
             this.groupBox2 = createGroupBox("groupBox2", "Statistics", 12, 4,
                 "Sessions count", "Dose min", "Dose max", "Dose average", "Dose standard deviation", "Dose coefficient of variation");

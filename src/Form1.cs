@@ -1,4 +1,6 @@
+using DosismessgeraetFormsApp.data;
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace DosismessgeraetFormsApp
@@ -7,6 +9,7 @@ namespace DosismessgeraetFormsApp
     {
         private SingleDataReader singleDataReader = new SingleDataReader();
         private SingleDataView singleDataView = new SingleDataView();
+        private DeviceData<SingleDataPoints> singleData;
 
         public Form1()
         {
@@ -17,7 +20,7 @@ namespace DosismessgeraetFormsApp
         {
             try
             {
-                singleDataView.updateView(singleDataReader.loadSingleDataFromDevice());
+                showSingleData(singleDataReader.loadSingleDataFromDevice());
             }
             catch (DeviceAccessException exception)
             {
@@ -32,9 +35,28 @@ namespace DosismessgeraetFormsApp
                 openFileDialog.Filter = "CSV files (*.csv)|*.csv";
                 if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    singleDataView.updateView(singleDataReader.loadSingleDataFromFile(openFileDialog.FileName));
+                    showSingleData(singleDataReader.loadSingleDataFromFile(openFileDialog.FileName));
                 }
             }
+        }
+
+        private void saveCsvButton_Click(object sender, EventArgs e)
+        {
+            using (var saveFileDialog = new SaveFileDialog())
+            {
+                saveFileDialog.Filter = "CSV files (*.csv)|*.csv";
+                if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    File.WriteAllText(saveFileDialog.FileName, singleDataView.singleDataToCSV(singleData));
+                }
+            }
+        }
+
+        private void showSingleData(DeviceData<SingleDataPoints> singleData)
+        {
+            this.singleData = singleData;
+            singleDataView.updateView(singleData);
+            saveCsvButton.Enabled = true;
         }
     }
 }

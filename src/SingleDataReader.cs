@@ -49,7 +49,7 @@ namespace DosismessgeraetFormsApp
         public DeviceData<SingleDataPoints> loadSingleDataFromFile(string filePath)
         {
             List<SingleData> singleDataList = new List<SingleData>() ;
-            var dataEnvelope = new DataEnvelope();
+            DataEnvelope dataEnvelope = null;
 
             using (TextFieldParser parser = new TextFieldParser(filePath))
             {
@@ -57,6 +57,7 @@ namespace DosismessgeraetFormsApp
                 parser.SetDelimiters(Utils.getListSeparator());
                 if (parser.ReadLine().Contains("date"))
                 {
+                    dataEnvelope = new DataEnvelope();
                     var envelopeFields = parser.ReadFields();
                     dataEnvelope.date = DateTime.Parse(envelopeFields[0]);
                     dataEnvelope.firmwareVersion = envelopeFields[1].Trim();

@@ -28,6 +28,33 @@ namespace DosismessgeraetFormsApp.Tests
             File.Delete(csvPath);
         }
 
+        private const string fileWithEnvelope = "date, firmwareVersion, foilType, foilFactor, deviceFactor\n"
+            + "03/15/2026 , 2.14 , 1 , 98 , 102\n"
+            + "number, session, dose, temp, humid\n"
+            + "0001 , 0001 , 12.5 , 21.3 , 40.2\n"
+            + "0002 , 1001 , 99.9 , 22.0 , 42.0\n"
+            + "0003 , 0002 , 14.0 , 21.8 , 41.0\n";
+
+        // Two records, then 0xFF bytes as the device leaves them.
+        private void useDeviceReport()
+        {
+            var report = Enumerable.Repeat((byte)0xFF, 1160).ToArray();
+            Buffer.BlockCopy(new ushort[] { 1, 125, 213, 402, 2, 140, 218, 410 }, 0, report, 0, 16);
+            File.WriteAllBytes(csvPath, report);
+            Environment.SetEnvironmentVariable("DR030_REPORT_FILE", csvPath);
+        }
+
+        private static IEnumerable<string> points(DeviceData<SingleDataPoints> singleData)
+        {
+            return singleData.data.singleDataList.Select(point => string.Join(" ", point.number, point.session, point.dose, point.temp, point.humid));
+        }
+
+        private DeviceData<SingleDataPoints> saveAndReadBack(DeviceData<SingleDataPoints> singleData)
+        {
+            File.WriteAllText(csvPath, view.singleDataToCSV(singleData));
+            return reader.loadSingleDataFromFile(csvPath);
+        }
+
         private string[] texts(string groupBox, int firstTextBox, int count)
         {
             var result = new string[count];
@@ -41,12 +68,7 @@ namespace DosismessgeraetFormsApp.Tests
         [Fact]
         public void openFileShowsStatisticsAndGeneralWithoutSessionsOver1000()
         {
-            File.WriteAllText(csvPath, "date, firmwareVersion, foilType, foilFactor, deviceFactor\n"
-                + "03/15/2026 , 2.14 , 1 , 98 , 102\n"
-                + "number, session, dose, temp, humid\n"
-                + "0001 , 0001 , 12.5 , 21.3 , 40.2\n"
-                + "0002 , 1001 , 99.9 , 22.0 , 42.0\n"
-                + "0003 , 0002 , 14.0 , 21.8 , 41.0\n");
+            File.WriteAllText(csvPath, fileWithEnvelope);
 
             var singleData = reader.loadSingleDataFromFile(csvPath);
             view.updateView(singleData);
@@ -62,9 +84,7 @@ namespace DosismessgeraetFormsApp.Tests
             File.WriteAllText(csvPath, "number, session, dose, temp, humid\n"
                 + "0001 , 0007 , 12.5 , 21.3 , 40.2\n");
 
-            var point = Assert.Single(reader.loadSingleDataFromFile(csvPath).data.singleDataList);
-
-            Assert.Equal(new object[] { 1, 7, 12.5f, 21.3f, 40.2f }, new object[] { point.number, point.session, point.dose, point.temp, point.humid });
+            Assert.Equal(new[] { "1 7 12.5 21.3 40.2" }, points(reader.loadSingleDataFromFile(csvPath)));
         }
 
         [Fact]
@@ -81,17 +101,13 @@ namespace DosismessgeraetFormsApp.Tests
         [Fact]
         public void readDeviceShowsStatisticsOfItsRecordsAndClearsGeneral()
         {
-            var report = Enumerable.Repeat((byte)0xFF, 1160).ToArray();
-            Buffer.BlockCopy(new ushort[] { 1, 125, 213, 402, 2, 140, 218, 410 }, 0, report, 0, 16);
-            File.WriteAllBytes(csvPath, report);
-            Environment.SetEnvironmentVariable("DR030_REPORT_FILE", csvPath);
+            useDeviceReport();
             form.Controls["groupBox4"].Controls["textBox10"].Text = "03/15/2026";
 
             var singleData = reader.loadSingleDataFromDevice();
             view.updateView(singleData);
 
-            Assert.Equal(new[] { "0 1 12.5 21.3 40.2", "1 2 14 21.8 41" },
-                singleData.data.singleDataList.Select(point => string.Join(" ", point.number, point.session, point.dose, point.temp, point.humid)));
+            Assert.Equal(new[] { "0 1 12.5 21.3 40.2", "1 2 14 21.8 41" }, points(singleData));
             Assert.Equal(new[] { "2", "12.5", "14.0", "13.25", "1.06", "0.08" }, texts("groupBox2", 4, 6));
             Assert.Equal(new[] { "", "", "", "", "" }, texts("groupBox4", 10, 5));
         }
@@ -102,6 +118,33 @@ namespace DosismessgeraetFormsApp.Tests
             Environment.SetEnvironmentVariable("DR030_REPORT_FILE", null);
 
             Assert.Throws<DeviceAccessException>(() => reader.loadSingleDataFromDevice());
+        }
+
+        [Fact]
+        public void fileDataSavedAsCsvReadsBackToTheSameEnvelopeAndPoints()
+        {
+            File.WriteAllText(csvPath, fileWithEnvelope);
+            var singleData = reader.loadSingleDataFromFile(csvPath);
+
+            var readBack = saveAndReadBack(singleData);
+
+            var envelope = singleData.envelope;
+            Assert.Equal(new object[] { envelope.date, envelope.firmwareVersion, envelope.foilType, envelope.foilFactor, envelope.deviceFactor },
+                new object[] { readBack.envelope.date, readBack.envelope.firmwareVersion, readBack.envelope.foilType, readBack.envelope.foilFactor, readBack.envelope.deviceFactor });
+            Assert.Equal(points(singleData), points(readBack));
+        }
+
+        [Fact]
+        public void deviceDataSavedAsCsvHasNoEnvelopeLinesAndReadsBackToTheSamePoints()
+        {
+            useDeviceReport();
+            var singleData = reader.loadSingleDataFromDevice();
+
+            var readBack = saveAndReadBack(singleData);
+
+            Assert.DoesNotContain("date", view.singleDataToCSV(singleData));
+            Assert.Null(readBack.envelope);
+            Assert.Equal(points(singleData), points(readBack));
         }
     }
 }
