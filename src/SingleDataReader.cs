@@ -55,7 +55,7 @@ namespace DosismessgeraetFormsApp
             {
                 parser.TextFieldType = FieldType.Delimited;
                 parser.SetDelimiters(Utils.getListSeparator());
-                if (parser.ReadLine().Contains("date"))
+                if (parser.ReadLine()?.Contains("date") == true)
                 {
                     dataEnvelope = new DataEnvelope();
                     var envelopeFields = parser.ReadFields();

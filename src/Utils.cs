@@ -18,7 +18,7 @@ namespace DosismessgeraetFormsApp
         {
             var ret = 0.0;
 
-            if (values.Any())
+            if (values.Count() > 1)
             {
                 var avg = values.Average();
                 ret = Math.Sqrt(values.Sum(d => Math.Pow(d - avg, 2)) / (values.Count() - 1));

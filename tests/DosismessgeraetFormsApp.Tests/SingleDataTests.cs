@@ -87,10 +87,11 @@ namespace DosismessgeraetFormsApp.Tests
         }
 
         [Fact]
-        public void emptyDataListLeavesStatisticFieldsBlank()
+        public void singleDoseShowsZeroDeviationAndEmptyDataListLeavesStatisticFieldsBlank()
         {
             var singleData = new DeviceData<SingleDataPoints> { data = new SingleDataPoints { singleDataList = new List<SingleData> { new SingleData { dose = 5f } } } };
             view.updateView(singleData);
+            Assert.Equal(new[] { "1", " 5.0", " 5.0", " 5.0", " 0.0", " 0.0" }, texts("groupBox2", 4, 6));
             singleData.data.singleDataList.Clear();
             view.updateView(singleData);
 
