@@ -11,7 +11,7 @@ namespace DosismessgeraetFormsApp
     class DataView
     {
         protected void updateStatisticView(List<float> doseValueList){
-            var mainForm = (Form1)Application.OpenForms["Form1"];
+            var mainForm = Application.OpenForms["Form1"];
             var SessionsCountTextBox    = (mainForm.Controls["groupBox2"].Controls["textBox4"] as TextBox);
             var DoseValueMinTextBox     = (mainForm.Controls["groupBox2"].Controls["textBox5"] as TextBox);
             var DoseValueMaxTextBox     = (mainForm.Controls["groupBox2"].Controls["textBox6"] as TextBox);
@@ -43,7 +43,7 @@ namespace DosismessgeraetFormsApp
         }
 
         protected void updateGeneral(DataEnvelope envelope){
-            var mainForm = (Form1)Application.OpenForms["Form1"];
+            var mainForm = Application.OpenForms["Form1"];
             var readingDate         = (mainForm.Controls["groupBox4"].Controls["textBox10"] as TextBox);
             var firmwareVersion     = (mainForm.Controls["groupBox4"].Controls["textBox11"] as TextBox);
             var foilType            = (mainForm.Controls["groupBox4"].Controls["textBox12"] as TextBox);
