@@ -91,14 +91,10 @@ namespace DosismessgeraetFormsApp
             {
                 SingleData singleData = new SingleData();
                 singleData.number = i / 8;
-                int session = buffer[i + 0] + (256 * buffer[i + 1]);
-                singleData.session = session;
-                float Psv = ((buffer[i + 2]) + (256 * (buffer[i + 3]))) / 10f;
-                singleData.dose = Psv;
-                float temp = ((buffer[i + 4]) + (256 * (buffer[i + 5]))) / 10f;
-                singleData.temp = temp;
-                float hum = ((buffer[i + 6]) + (256 * (buffer[i + 7]))) / 10f;
-                singleData.humid = hum;
+                singleData.session = buffer[i + 0] + (256 * buffer[i + 1]);
+                singleData.dose = ((buffer[i + 2]) + (256 * (buffer[i + 3]))) / 10f;
+                singleData.temp = ((buffer[i + 4]) + (256 * (buffer[i + 5]))) / 10f;
+                singleData.humid = ((buffer[i + 6]) + (256 * (buffer[i + 7]))) / 10f;
 
                 singleDataList.Add(singleData);
             }
